@@ -1,0 +1,108 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ThugMoscowCrushAttack: MonoBehaviour 
+{
+	public AudioClip crushAudioClip;
+	public GameObject couple;
+	private FrameRenderer coupleFrameRenderer;
+	public GameObject crush;
+	private FrameRenderer crushFrameRenderer;
+	public GameObject thug;
+	private FrameRenderer thugFrameRenderer;
+	private float startTime;
+	private int stage;
+	
+	
+	public virtual void Start()
+	{
+		coupleFrameRenderer = couple.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		coupleFrameRenderer.SetFrame(4,1);
+		crushFrameRenderer = crush.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		crushFrameRenderer.SetFrame(13,1);
+		thugFrameRenderer = thug.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		thugFrameRenderer.SetFrame(3,1);
+		startTime = Time.timeSinceLevelLoad;
+	}
+	
+	
+	public virtual void Update()
+	{
+		
+		switch (stage)
+		{
+			case 0:
+				PauseThug();
+				break;
+			case 1:
+				ThugFall();
+				break;
+			case 2:
+				ThugCrush();
+				break;
+		}
+		
+	}
+	
+	
+	/// <summary>
+	/// Holds for 2 seconds while the couple steps through frames 4–7 and then rests on 7.
+	/// </summary>
+	public virtual void PauseThug()
+	{
+		int frame;
+		float deltaTime = Time.timeSinceLevelLoad - startTime;
+		frame = (int) (Mathf.Floor(deltaTime * 8));
+		if ((frame > 3))
+		{
+			frame = 3;
+		}
+		coupleFrameRenderer.SetFrame((frame + 4),1);
+		if ((deltaTime > 2))
+		{
+			startTime = Time.timeSinceLevelLoad;
+			stage = 1;
+		}
+	}
+	
+	
+	public virtual void ThugFall()
+	{
+		// Falls at 16 units per second. Once the thug is below y = 0.75, the thug and couple are
+		// removed and the crush animation starts.
+		float newY = thug.transform.position.y - (Time.deltaTime * 16);
+		Vector3 thugPosition = thug.transform.position;
+		thugPosition.y = newY;
+		thug.transform.position = thugPosition;
+		if ((thug.transform.position.y < (3.0f / 4)))
+		{
+			Destroy(thug);
+			Destroy(couple);
+			crushFrameRenderer.SetFrame(0,1);
+			startTime = Time.timeSinceLevelLoad;
+			stage = 2;
+			base.audio.PlayOneShot(crushAudioClip);
+		}
+	}
+	
+	
+	public virtual void ThugCrush()
+	{
+		int frame;
+		float deltaTime = Time.timeSinceLevelLoad - startTime;
+		// Frames 0–11 run at 32 fps. After that, frame/32 changes once per second, so the
+		// animation alternates between frames 11 and 12 each second. This stage never ends or
+		// destroys itself.
+		frame = (int) (Mathf.Floor(deltaTime * 32));
+		if ((frame > 11))
+		{
+			frame = (frame / 32) % 2 + 11;
+		}
+		crushFrameRenderer.SetFrame(frame,1);
+	}
+	
+	
+	public virtual void Main()
+	{
+	}
+}
