@@ -13,6 +13,8 @@ public class Threat : MonoBehaviour {
 	public virtual void Activate() {}
 	public virtual void BeginDefeat() {}
 	public virtual void Defeat() {}
+	public virtual void descendTowards(float targetHeight) {}
+	public virtual void PoseForPosition() {}
 	public virtual bool isAvailableAsThreat() {
 		// Only docile enemies may be picked to threaten.
 		return state == STATE_DOCILE;
@@ -35,7 +37,7 @@ public class Threat : MonoBehaviour {
 	/// </summary>
 	public int newState = STATE_DOCILE;
 	
-	public void Start () {
+	public virtual void Start () {
 		tango = GameObject.Find ("Tango").GetComponent<TangoMover>();
 		frameRenderer = gameObject.GetComponent<FrameRenderer>();
 	}
