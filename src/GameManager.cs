@@ -60,6 +60,7 @@ public class GameManager : MonoBehaviour {
 		// waltzIn starts at -1 so beat 0 counts as new on the first frame.
 		if (waltzIn_beat > waltzIn) {
 			if (waltzIn_beat == 3) { 
+				danceMoveSpinRight.EndDanceMove ();
 				tangoMover.shouldLetPlayerControl = true;
 				threatManager.shouldEmitThreats = true;
 				gameState = FIGHTING;
