@@ -37,7 +37,7 @@ namespace UnityEngine {
 			prefabs[name] = new Prefab { name = name, build = build };
 		}
 
-		internal static Object Prefab(string name) {
+		internal static Object FindPrefab(string name) {
 			return prefabs.TryGetValue(name, out Prefab prefab) ? prefab : null;
 		}
 

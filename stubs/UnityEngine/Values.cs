@@ -100,7 +100,7 @@ namespace UnityEngine {
 
 	public static class Resources {
 		public static Object Load(string path) {
-			return Engine.Prefab(path);
+			return Engine.FindPrefab(path);
 		}
 	}
 
