@@ -25,8 +25,9 @@ namespace Example {
 		}
 
 		/// <summary>
-		/// Runs frames up to the next whole beat of level time, or until a level is loaded, tapping each
-		/// named button at its first chance on screen.
+		/// Runs frames up to one frame before the next whole beat of level time, or until a level is
+		/// loaded, tapping each named button at its first chance on screen; so the next beat's taps fall
+		/// in this beat's last frame and are taken on the beat.
 		/// </summary>
 		public static void Beat(params string[] buttons) {
 			List<string> taps = new List<string>(buttons);
@@ -34,7 +35,7 @@ namespace Example {
 				int i = taps.FindIndex(name => Engine.Tap(name == "start" ? string.Empty : name));
 				if (i >= 0) { taps.RemoveAt(i); }
 				Engine.Frame();
-			} while (Engine.frame % Engine.FramesPerSecond != 0);
+			} while (Engine.frame != 0 && Engine.frame % Engine.FramesPerSecond != Engine.FramesPerSecond - 1);
 		}
 
 		/// <summary>The score's five digits as shown, most significant first; a blank digit is a space.</summary>

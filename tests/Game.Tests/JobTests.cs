@@ -40,13 +40,11 @@ namespace Game.Tests {
 		public void ATappedSpinMovesOneTileInTheNextBeatAndNotPastTileTwo() {
 			Play.Load("PlayScene");
 			Play.Beats(4);
-			Program.Beat("right");
 			Assert.Equal(0, Play.Couple.transform.position.x);
-			Play.Frames(16);
-			Assert.Equal(0.5f, Play.Couple.transform.position.x, 3);
+			Program.Beat("right");
+			Assert.Equal(0.989f, Play.Couple.transform.position.x, 3);
 			Program.Beat("right");
 			Program.Beat("right");
-			Play.Beats(1);
 			Assert.Equal(2, Play.Couple.transform.position.x);
 			Assert.Equal(typeof(DanceMove), Play.Couple.currentDanceMove.GetType());
 		}
@@ -101,11 +99,9 @@ namespace Game.Tests {
 			ThreatThugLeft thug = Play.Threaten<ThreatThugLeft>(-2.5f);
 			Program.Beat("left");
 			Program.Beat("left");
-			Play.Frames(1);
-			Assert.Equal(-1, Play.Couple.transform.position.x);
 			Assert.Equal(Threat.STATE_THREATENING, thug.state);
-			Play.Beats(1);
-			Play.Frames(1);
+			Play.Frames(2);
+			Assert.Equal(-2, Play.Couple.transform.position.x);
 			Assert.Equal(Threat.STATE_DEFEATED, thug.state);
 			Play.Frames(1);
 			Assert.Equal(4, Play.Find<HeartCounter>().hearts);

@@ -18,11 +18,12 @@ namespace Game.Tests {
 			Engine.Load(scene);
 		}
 
-		/// <summary>The stage after the waltz-in, at t = 3, with no threat emitted but those a test sets threatening.</summary>
+		/// <summary>The stage after the waltz-in, at the status edge t = 3.97, with no threat emitted but those a test sets threatening.</summary>
 		public static void Fight(int backdrop = 0, int difficulty = 1) {
 			Load("PlayScene", backdrop, difficulty);
 			Frames(91);
 			Find<ThreatManager>().shouldEmitThreats = false;
+			Program.Beat();
 		}
 
 		public static void Frames(int n) {

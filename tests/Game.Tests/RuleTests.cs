@@ -11,7 +11,6 @@ namespace Game.Tests {
 			ThreatPitTrap trap = Play.Threaten<ThreatPitTrap>(-1);
 			Program.Beat("left");
 			Play.Beats(1);
-			Play.Frames(1);
 			Assert.Equal(-1, Play.Couple.transform.position.x);
 			Assert.Equal(Threat.STATE_THREATENING, trap.state);
 		}
