@@ -81,6 +81,7 @@ namespace Example {
 			counter.digits = new NumberDisplay[5];
 			for (int i = 0; i < 5; i ++) {
 				counter.digits[i] = Script<NumberDisplay>(Sprite("Digit" + i, At(4 - i * 0.5f, 3.5f), 11, 1));
+				counter.digits[i].GetComponent<FrameRenderer>().SetFrame(10, 0);
 			}
 
 			ThreatManager threatManager = Script<ThreatManager>(new GameObject("ThreatManager"));
