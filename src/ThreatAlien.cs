@@ -75,8 +75,7 @@ public class ThreatAlien : Threat {
 	}
 	
 	public override void TestForActivation() {
-		// tango is used before its null check, so a destroyed pair must not reach this line.
-		if (tango.killed) { return; }
+		if (tango == null || tango.killed) { return; }
 		if (state != STATE_THREATENING) { return; }
 		// The alien strikes 3.5 seconds after threatening begins, wherever the pair stands.
 		if ((Time.timeSinceLevelLoad - whenBeganThreatening) < 3.5f) { return; }

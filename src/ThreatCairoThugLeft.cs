@@ -82,8 +82,7 @@ public class ThreatCairoThugLeft : Threat
 	}
 	
 	public override void TestForActivation() {
-		// tango is dereferenced here before the null test further down.
-		if (tango.killed) return;
+		if (!tango || tango.killed) return;
 		if (state != Threat.STATE_THREATENING) return;
 		
 		if (Time.timeSinceLevelLoad - whenBeganThreatening < 3.5f) return;

@@ -80,7 +80,7 @@ public class ThreatCalcuttaThugLeft : Threat
 	}
 	
 	public override void TestForActivation() {
-		if (tango.killed) return;
+		if (!tango || tango.killed) return;
 		if (state != Threat.STATE_THREATENING) return;
 		if (Time.timeSinceLevelLoad - whenBeganThreatening < 3.5f) return;
 		

@@ -122,7 +122,7 @@ public class ThreatCalcuttaThugRight : Threat
 	}
 	
 	public override void TestForActivation() {
-		if (tango.killed) return;
+		if (!tango || tango.killed) return;
 		if (state != Threat.STATE_THREATENING) return;
 		
 		if (Time.timeSinceLevelLoad - whenBeganThreatening < 3.5f) return;

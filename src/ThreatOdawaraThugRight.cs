@@ -86,9 +86,7 @@ public class ThreatOdawaraThugRight : Threat {
 	
 	
 	public override void TestForActivation (){
-		// This dereferences tango before the null check at 210, so a missing tango throws here
-		// first.
-		if (this.tango.killed){
+		if (this.tango == null || this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}

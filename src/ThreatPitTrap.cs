@@ -91,7 +91,7 @@ public class ThreatPitTrap : Threat {
 	
 	
 	public override void TestForActivation (){
-		if (this.tango.killed){
+		if (this.tango == null || this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}

@@ -106,8 +106,7 @@ public class ThreatTank : Threat {
 	
 	
 	public override void TestForActivation (){
-		// This dereferences tango before the null check at 781.
-		if (this.tango.killed){
+		if (this.tango == null || this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}

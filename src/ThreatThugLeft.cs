@@ -95,8 +95,7 @@ public class ThreatThugLeft : Threat {
 	
 	
 	public override void TestForActivation (){
-		// This dereferences tango before the null check at 906.
-		if (this.tango.killed){
+		if (this.tango == null || this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}

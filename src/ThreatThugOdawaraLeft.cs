@@ -94,8 +94,7 @@ public class ThreatThugOdawaraLeft : Threat {
 	
 	
 	public override void TestForActivation (){
-		// This dereferences tango before the null check at 1032.
-		if (this.tango.killed){
+		if (this.tango == null || this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}
