@@ -69,7 +69,7 @@ public class ThreatAlien : Threat {
 		float disappear = Mathf.Floor((Time.timeSinceLevelLoad - ramp) * 8);
 		frameRenderer.SetFrame((int)disappear, 2);
 		// After 8 frames the alien returns to docile and can threaten again.
-		if (disappear == 7) {
+		if (disappear >= 7) {
 			newState = STATE_DOCILE;
 		}
 	}

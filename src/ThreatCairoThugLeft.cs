@@ -76,9 +76,7 @@ public class ThreatCairoThugLeft : Threat
 		var sec = (Time.timeSinceLevelLoad - ramp) * 8;
 		float frame = Mathf.Floor(sec);
 		frameRenderer.SetFrame((int)frame, 2);
-		// Exact float equality on a floored value; it holds only if an update lands within the
-		// eighth frame's 0.125 s window.
-		if (frame == 7) newState = Threat.STATE_DOCILE;
+		if (frame >= 7) newState = Threat.STATE_DOCILE;
 	}
 	
 	public override void TestForActivation() {

@@ -77,9 +77,7 @@ public class ThreatCairoThugRight : Threat
 		var sec = (Time.timeSinceLevelLoad - ramp) * 8;
 		float frame = Mathf.Floor(sec);
 		frameRenderer.SetFrame((int)frame, 2);
-		// Exact equality with 7; it returns to docile only if an update falls within that frame's
-		// window.
-		if (frame == 7) newState = Threat.STATE_DOCILE;
+		if (frame >= 7) newState = Threat.STATE_DOCILE;
 	}
 	
 	public override void TestForActivation() {

@@ -75,8 +75,7 @@ public class ThreatCalcuttaThugLeft : Threat
 		float frame = Mathf.Floor(sec);
 		
 		frameRenderer.SetFrame((int)frame, 2);
-		// Exact equality with 7; returns to docile only if an update lands in that frame's window.
-		if (frame == 7) newState = Threat.STATE_DOCILE;
+		if (frame >= 7) newState = Threat.STATE_DOCILE;
 	}
 	
 	public override void TestForActivation() {

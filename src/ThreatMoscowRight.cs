@@ -69,9 +69,8 @@ public class ThreatMoscowRight : Threat
 		float frame = Mathf.Floor(sec);
 		
 		frameRenderer.SetFrame((int)(frame + 8), 0);
-		// Defeat frames start at index 8; exact equality with 6 must fall within that frame's
-		// 0.125 s window.
-		if (frame == 6) newState = Threat.STATE_DOCILE;
+		// Defeat frames start at index 8.
+		if (frame >= 6) newState = Threat.STATE_DOCILE;
 	}
 	
 	public override void TestForActivation() {

@@ -77,9 +77,7 @@ public class ThreatOdawaraThugRight : Threat {
 	public override void Defeat (){
 		float frameNum = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 8);
 		this.frameRenderer.SetFrame((int) frameNum, 2);
-		// Exact float compare. If a slow frame skips from 6 past 7, the state never returns to
-		// docile.
-		if (frameNum == 7){
+		if (frameNum >= 7){
 			this.newState = STATE_DOCILE;
 		}
 	}

@@ -98,8 +98,7 @@ public class ThreatTank : Threat {
 		var lapsed = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 16);
 		this.frameRenderer.SetFrame((int) lapsed, 1);
 		
-		// The exact compare can miss 7 at 16 frames per second if a frame is skipped.
-		if (lapsed == 7){
+		if (lapsed >= 7){
 			this.newState = Threat.STATE_DOCILE;
 		}
 	}

@@ -87,8 +87,7 @@ public class ThreatThugLeft : Threat {
 	public override void Defeat (){
 		var frameNum = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 8);
 		this.frameRenderer.SetFrame((int) frameNum, 2);
-		// Goes docile on tick 7 only if that exact tick is rendered.
-		if (frameNum == 7){
+		if (frameNum >= 7){
 			this.newState = Threat.STATE_DOCILE;
 		}
 	}

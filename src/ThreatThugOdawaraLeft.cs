@@ -87,7 +87,7 @@ public class ThreatThugOdawaraLeft : Threat {
 		var frameNum = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 8);
 		this.frameRenderer.SetFrame((int) frameNum, 1);
 		// This one finishes defeat at tick 6, one tick earlier than the other thugs.
-		if (frameNum == 6){
+		if (frameNum >= 6){
 			this.newState = Threat.STATE_DOCILE;
 		}
 	}
