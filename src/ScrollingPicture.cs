@@ -7,7 +7,8 @@ public class ScrollingPicture : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A random start offset keeps copies of this picture from scrolling in step.
-		transform.renderer.material.mainTextureOffset = new Vector2(Random.value, 0);
+		oSet = Random.value;
+		transform.renderer.material.mainTextureOffset = new Vector2(oSet, 0);
 	}
 	
 	void Update () {

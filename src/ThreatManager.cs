@@ -14,7 +14,7 @@ public class ThreatManager : MonoBehaviour {
 	public virtual int ActiveCount() {
 		var count = 0;
 		foreach (Threat threat in threats) {
-			if (threat.state == Threat.STATE_THREATENING) count++;
+			if (threat != null && threat.state == Threat.STATE_THREATENING) count++;
 		}
 		return count;
 	}
