@@ -75,11 +75,11 @@ public class ThreatAlien : Threat {
 	}
 	
 	public override void TestForActivation() {
-		if (tango == null || tango.killed) { return; }
+		if (tango == null) { return; }
+		if (tango.killed) { return; }
 		if (state != STATE_THREATENING) { return; }
 		// The alien strikes 3.5 seconds after threatening begins, wherever the pair stands.
 		if ((Time.timeSinceLevelLoad - whenBeganThreatening) < 3.5f) { return; }
-		if (tango == null) { return; }
 		newState = STATE_ACTIVATED;
 		tango.killed = true;
 	}

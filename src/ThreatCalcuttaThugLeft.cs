@@ -79,11 +79,10 @@ public class ThreatCalcuttaThugLeft : Threat
 	}
 	
 	public override void TestForActivation() {
-		if (!tango || tango.killed) return;
+		if (!tango) return;
+		if (tango.killed) return;
 		if (state != Threat.STATE_THREATENING) return;
 		if (Time.timeSinceLevelLoad - whenBeganThreatening < 3.5f) return;
-		
-		if (!tango) return;
 		
 		newState = Threat.STATE_ACTIVATED;
 		tango.killed = true;

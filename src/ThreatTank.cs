@@ -105,7 +105,12 @@ public class ThreatTank : Threat {
 	
 	
 	public override void TestForActivation (){
-		if (this.tango == null || this.tango.killed){
+		if (this.tango == null){
+			// nothing to threaten, can't activate
+			return;
+		}
+		
+		if (this.tango.killed){
 			// been run over, can't attack until new one shows up
 			return;
 		}
@@ -117,11 +122,6 @@ public class ThreatTank : Threat {
 		
 		if (Time.timeSinceLevelLoad - this.whenBeganThreatening < 3.5f){
 			// not yet
-			return;
-		}
-		
-		if (this.tango == null){
-			// nothing to threaten, can't activate
 			return;
 		}
 		
