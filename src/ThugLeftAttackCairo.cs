@@ -107,9 +107,4 @@ public class ThugLeftAttackCairo: MonoBehaviour
 			Destroy(this);
 		}
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -32,9 +32,4 @@ public class ThugLeftAttackCalcutta: MonoBehaviour
 			Destroy(this);
 		}
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -100,9 +100,4 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 		}
 		crushFrameRenderer.SetFrame(frame,1);
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

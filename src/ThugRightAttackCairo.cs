@@ -31,9 +31,4 @@ public class ThugRightAttackCairo: MonoBehaviour
 			Destroy(this);
 		}
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -32,9 +32,4 @@ public class ThugShurikenAttack: MonoBehaviour
 			Destroy(this);
 		}
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -32,9 +32,4 @@ public class TitleScreenFlyIn: MonoBehaviour
 		}
 		
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }

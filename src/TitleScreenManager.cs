@@ -41,9 +41,4 @@ public class TitleScreenManager: MonoBehaviour
 			}
 		}
 	}
-	
-	
-	public virtual void Main()
-	{
-	}
 }
