@@ -8,10 +8,7 @@ public class GameOverMessage : MonoBehaviour {
 	public TangoMover tango;		// Reference to the tango mover object; once it is gone, this message animates in.
 	private bool animatingIn = false;
 	public ContinueButton continueButton;
-	private float pause;
-	public GameOverMessage() {
-		pause = 2f;
-	}
+	private float pause = 2f;
 	
 	// Update is called once per frame
 	void Update () {

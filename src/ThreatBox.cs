@@ -6,11 +6,7 @@ public class ThreatBox : Threat
 {
 	private bool ninjaFalling;
 	
-	public ThreatBox() {
-		descent = 3.5f;
-	}
-	
-	private float descent;
+	private float descent = 3.5f;
 	
 	public override void descendTowards(float targetHeight) {
 		// Eases the base height toward the target by one unit per second, clamped so it never

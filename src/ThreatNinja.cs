@@ -6,11 +6,7 @@ public class ThreatNinja : Threat
 {
 	private bool ninjaFalling;
 	
-	public ThreatNinja() {
-		descent = 3.5f;
-	}
-	
-	private float descent;
+	private float descent = 3.5f;
 	
 	public override void descendTowards(float targetHeight) {
 		// Eases the base height toward the target at one unit per second without overshooting.

@@ -11,12 +11,8 @@ public class ThreatScarab : Threat {
 
 	public AudioClip squishSound;
 	
-	private float descent;
-	
-	public ThreatScarab(){
-		// Starts at the resting height, 3.5, that Docile returns to.
-		this.descent = 3.5f;
-	}
+	// Starts at the resting height, 3.5, that Docile returns to.
+	private float descent = 3.5f;
 	
 	
 	

@@ -8,18 +8,13 @@ public class ThreatSpaceStationTop : Threat {
 	/// <summary>
 	/// position is the height above 1.5: 1 when fully raised, 0 when fully lowered.
 	/// </summary>
-	private float position;
+	private float position = 1.0f;
 	
-	private float ramp;
+	// A large ramp keeps the timing checks from seeing a fresh start before the first
+	// BackToDocile or BeginThreatening.
+	private float ramp = 100;
 
 	public AudioClip zapSound;
-
-	public ThreatSpaceStationTop(){
-		this.position = 1.0f;
-		// A large ramp keeps the timing checks from seeing a fresh start before the first
-		// BackToDocile or BeginThreatening.
-		this.ramp = 100;
-	}
 	
 	
 	public override void BackToDocile (){
