@@ -21,7 +21,7 @@ public class TextRenderer : MonoBehaviour {
 	// Use this for initialization
 	public void Awake () {
 		// scaleReduction must be nonzero; a value of 8 shrinks each 8-pixel line to one unit.
-		transform.localScale = new Vector3(1.0F / (float)scaleReduction, 1.0F / (float)scaleReduction, 1.0F / (float)scaleReduction);
+		transform.localScale = new Vector3(1.0F / scaleReduction, 1.0F / scaleReduction, 1.0F / scaleReduction);
 		SetUpMetrics ();
 		string t = defaultText;
 		// Turns a typed backslash-n in the inspector into a real newline.
@@ -160,7 +160,7 @@ public class TextRenderer : MonoBehaviour {
 		int baseV = 0;
 		int baseF = 0;
 		
-		Mesh mesh = ((MeshFilter)GetComponent(typeof(MeshFilter))).mesh;
+		Mesh mesh = GetComponent<MeshFilter>().mesh;
 		
 		int i;
 		for (i = 0; i < text.Length; i ++) {
@@ -220,6 +220,6 @@ public class TextRenderer : MonoBehaviour {
 		
 		mesh.RecalculateNormals();
 		
-		((MeshFilter)GetComponent(typeof(MeshFilter))).mesh = mesh;
+		GetComponent<MeshFilter>().mesh = mesh;
 	}
 }

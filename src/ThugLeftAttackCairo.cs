@@ -14,8 +14,8 @@ public class ThugLeftAttackCairo: MonoBehaviour
 	
 	public virtual void Start()
 	{
-		swarmFrameRenderer = swarm.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
-		coupleFrameRenderer = couple.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		swarmFrameRenderer = swarm.transform.GetComponent<FrameRenderer>();
+		coupleFrameRenderer = couple.transform.GetComponent<FrameRenderer>();
 		swarmFrameRenderer.SetFrame(3,1);
 		coupleFrameRenderer.SetFrame(0,3);
 		startTime = Time.timeSinceLevelLoad;

@@ -16,11 +16,11 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	
 	public virtual void Start()
 	{
-		coupleFrameRenderer = couple.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		coupleFrameRenderer = couple.transform.GetComponent<FrameRenderer>();
 		coupleFrameRenderer.SetFrame(4,1);
-		crushFrameRenderer = crush.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		crushFrameRenderer = crush.transform.GetComponent<FrameRenderer>();
 		crushFrameRenderer.SetFrame(13,1);
-		thugFrameRenderer = thug.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		thugFrameRenderer = thug.transform.GetComponent<FrameRenderer>();
 		thugFrameRenderer.SetFrame(3,1);
 		startTime = Time.timeSinceLevelLoad;
 	}

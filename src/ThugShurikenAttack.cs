@@ -9,7 +9,7 @@ public class ThugShurikenAttack: MonoBehaviour
 	
 	public virtual void Start()
 	{
-		frameRenderer = this.transform.GetComponent(typeof(FrameRenderer)) as FrameRenderer;
+		frameRenderer = this.transform.GetComponent<FrameRenderer>();
 		frameRenderer.SetFrame(0,3);
 		startTime = Time.timeSinceLevelLoad;
 	}
