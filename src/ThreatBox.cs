@@ -74,7 +74,7 @@ public class ThreatBox : Threat
 		
 		
 		// At 8 frames per second the squish sound fires on frame 3, about 0.375 s after Spring.
-		var sec = (Time.timeSinceLevelLoad - ramp) * 1.0f;
+		var sec = Time.timeSinceLevelLoad - ramp;
 		var frame = Mathf.FloorToInt(sec * 8);
 		
 		if (frame == 3 && squishSound != null) {
@@ -124,7 +124,7 @@ public class ThreatBox : Threat
 		transform.position = t;
 		
 		
-		var sec = (Time.timeSinceLevelLoad - ramp) * 1.0f;
+		var sec = Time.timeSinceLevelLoad - ramp;
 		// 16 frames per second, starting at frame 1; past frame 7 (about 0.44 s) the box resets to
 		// its resting height and turns docile.
 		var frame = Mathf.FloorToInt(sec * 16) + 1;

@@ -72,7 +72,7 @@ public class ThreatNinja : Threat
 		
 		// At 8 frames per second the sword sound fires on frame 3; clearing the clip limits it to
 		// one play per instance.
-		var sec = (Time.timeSinceLevelLoad - ramp) * 1.0f;
+		var sec = Time.timeSinceLevelLoad - ramp;
 		var frame = Mathf.FloorToInt(sec * 8);
 		
 		if (frame == 3 && swordSound != null) {
@@ -121,7 +121,7 @@ public class ThreatNinja : Threat
 		transform.position = t;
 		
 		
-		var sec = (Time.timeSinceLevelLoad - ramp) * 1.0f;
+		var sec = Time.timeSinceLevelLoad - ramp;
 		// Frames 1 to 7 at 16 frames per second; afterwards it snaps back up to 3.5 and becomes
 		// docile.
 		var frame = Mathf.FloorToInt(sec * 16) + 1;

@@ -80,7 +80,7 @@ public class ThreatOdawaraNaginataAttack : MonoBehaviour {
 		
 		// Six frames per world unit, so the run cycle follows distance moved. At x = 1.0, (11.5 *
 		// 6) = 69, and 69 % 6 = 3.
-		int minimapFrameIndex = (int) (Mathf.Floor((this.ninja.transform.position.x + 10.5f) * 6) % (6));
+		int minimapFrameIndex = (int) (Mathf.Floor((this.ninja.transform.position.x + 10.5f) * 6) % 6);
 		
 		this.ninjaFrameRenderer.SetFrame(minimapFrameIndex, 1);
 		

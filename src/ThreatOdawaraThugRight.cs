@@ -69,7 +69,7 @@ public class ThreatOdawaraThugRight : Threat {
 	public override void BeginDefeat (){
 		this.ramp = Time.timeSinceLevelLoad;
 		for (int i = 1; i < 5; i++){
-			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, 0-1), Quaternion.identity);
+			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, -1), Quaternion.identity);
 		}
 	}
 	

@@ -86,7 +86,7 @@ public class ThreatScarab : Threat {
 		Vector3 pos = this.transform.position;
 		pos.y = 1.5f;
 		this.transform.position = pos;
-		var duration = (Time.timeSinceLevelLoad - this.ramp) * 1;
+		var duration = Time.timeSinceLevelLoad - this.ramp;
 		var x = (int) Mathf.Floor(duration * 8);
 		// Clip is cleared after one play because x stays at 3 for about an eighth of a second.
 		if (x == 3 && this.squishSound != null)
@@ -133,7 +133,7 @@ public class ThreatScarab : Threat {
 		this.transform.position = pos;
 		this.ramp = Time.timeSinceLevelLoad;
 		for (var i = 1; i < 5; i++){
-			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, 0-1), Quaternion.identity);
+			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, -1), Quaternion.identity);
 		}
 	}
 	
@@ -142,7 +142,7 @@ public class ThreatScarab : Threat {
 		Vector3 pos = this.transform.position;
 		pos.y = 1.5f;
 		this.transform.position = pos;
-		var duration = (Time.timeSinceLevelLoad - this.ramp) * 1.0f;
+		var duration = Time.timeSinceLevelLoad - this.ramp;
 		// Sixteen frames per second from 1. Past 7 (about 0.44 s) it resets to rest height and
 		// goes docile.
 		var x = (int) Mathf.Floor(duration * 16) + 1;

@@ -130,7 +130,7 @@ public class ThreatSpaceStationTop : Threat {
 		this.transform.position = pos;
 		this.ramp = Time.timeSinceLevelLoad;
 		for (var i = 1; i < 5; i++){
-			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, 0-1), Quaternion.identity);
+			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, -1), Quaternion.identity);
 		}
 	}
 	

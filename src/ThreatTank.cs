@@ -15,7 +15,7 @@ public class ThreatTank : Threat {
 	public override void Start (){
 		base.Start();
 		// Keeps the blast far below the scene when it is not shown.
-		this.tankBlast.transform.position = new Vector3(0, 0-1000, 0-2);
+		this.tankBlast.transform.position = new Vector3(0, -1000, -2);
 	}
 	
 	
@@ -74,9 +74,9 @@ public class ThreatTank : Threat {
 		lapsed = lapsed % 5 + 3;
 		this.frameRenderer.SetFrame((int)lapsed, 0);
 		if (lapsed == 3){
-			this.tankBlast.transform.position = new Vector3(0, 0, 0-2);
+			this.tankBlast.transform.position = new Vector3(0, 0, -2);
 		} else {
-			this.tankBlast.transform.position = new Vector3(0, 0-1000, 0-2);
+			this.tankBlast.transform.position = new Vector3(0, -1000, -2);
 		}
 		if (lapsed == 7){
 			// Destroys only this component, not the tank GameObject, so the last frame and blast
@@ -89,7 +89,7 @@ public class ThreatTank : Threat {
 	public override void BeginDefeat (){
 		this.ramp = Time.timeSinceLevelLoad;
 		for (var i = 1; i < 5; i++){
-			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, 0-1), Quaternion.identity);
+			Object.Instantiate(Resources.Load("Heart"), this.tango.transform.position + new Vector3(0, 0, -1), Quaternion.identity);
 		}
 	}
 	

@@ -74,7 +74,7 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 		Vector3 thugPosition = thug.transform.position;
 		thugPosition.y = newY;
 		thug.transform.position = thugPosition;
-		if ((thug.transform.position.y < (3.0f / 4)))
+		if ((thug.transform.position.y < 0.75f))
 		{
 			Destroy(thug);
 			Destroy(couple);
