@@ -25,7 +25,7 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		Vector3 swarmPosition = swarm.transform.position;
 		swarmPosition.x = x;
 		swarm.transform.position = swarmPosition;
-		base.audio.PlayOneShot(swarmNoise);
+		audio.PlayOneShot(swarmNoise);
 	}
 	
 	
@@ -66,7 +66,7 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		coupleFrameRenderer.SetFrame(frame,3);
 		// Snapping to the couple's x keeps the engulf frames lined up even when the last step
 		// overshoots.
-		if ((swarm.transform.position.x > couple.transform.position.x))
+		if (swarm.transform.position.x > couple.transform.position.x)
 		{
 			float coupleX = couple.transform.position.x;
 			Vector3 snappedPosition = swarm.transform.position;
@@ -77,7 +77,7 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		}
 		// Pan follows this object's x, not the swarm's. Dividing by 2.5 reaches full pan at ±2.5
 		// units, and the result is clamped to [-1, 1].
-		base.audio.pan = Mathf.Max(-1, Mathf.Min(1, this.transform.position.x / 2.5f));
+		audio.pan = Mathf.Max(-1, Mathf.Min(1, this.transform.position.x / 2.5f));
 	}
 	
 	
@@ -88,7 +88,7 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		coupleFrameRenderer.SetFrame((frame + 4),3);
 		// Frames 0–2 show, giving swarm frames 5–7 and couple frames 4–6. The stage ends at 2/8 s,
 		// so frame 2 may not render.
-		if ((frame >= 2))
+		if (frame >= 2)
 		{
 			startTime = Time.timeSinceLevelLoad;
 			stage = 2;
@@ -101,7 +101,7 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		int frame = (int) (Mathf.Floor((Time.timeSinceLevelLoad - startTime) * 8));
 		// Plays swarm frames 7 down to 4 and destroys everything at frame 4, after half a second.
 		swarmFrameRenderer.SetFrame(7 - frame,1);
-		if ((frame >= 4))
+		if (frame >= 4)
 		{
 			Destroy(swarm);
 			Destroy(this);

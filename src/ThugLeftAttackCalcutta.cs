@@ -22,12 +22,12 @@ public class ThugLeftAttackCalcutta: MonoBehaviour
 		frame = (int) (Mathf.Floor(f * 8));
 		// The frame is clamped to 7 at 8 fps, so this one-shot animation ends after 7/8 s. The
 		// component then removes itself, but the GameObject stays.
-		if ((frame > 7))
+		if (frame > 7)
 		{
 			frame = 7;
 		}
 		frameRenderer.SetFrame(frame,3);
-		if ((frame == 7))
+		if (frame == 7)
 		{
 			Destroy(this);
 		}

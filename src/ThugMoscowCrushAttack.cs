@@ -53,12 +53,12 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 		int frame;
 		float deltaTime = Time.timeSinceLevelLoad - startTime;
 		frame = (int) (Mathf.Floor(deltaTime * 8));
-		if ((frame > 3))
+		if (frame > 3)
 		{
 			frame = 3;
 		}
 		coupleFrameRenderer.SetFrame((frame + 4),1);
-		if ((deltaTime > 2))
+		if (deltaTime > 2)
 		{
 			startTime = Time.timeSinceLevelLoad;
 			stage = 1;
@@ -74,14 +74,14 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 		Vector3 thugPosition = thug.transform.position;
 		thugPosition.y = newY;
 		thug.transform.position = thugPosition;
-		if ((thug.transform.position.y < 0.75f))
+		if (thug.transform.position.y < 0.75f)
 		{
 			Destroy(thug);
 			Destroy(couple);
 			crushFrameRenderer.SetFrame(0,1);
 			startTime = Time.timeSinceLevelLoad;
 			stage = 2;
-			base.audio.PlayOneShot(crushAudioClip);
+			audio.PlayOneShot(crushAudioClip);
 		}
 	}
 	
@@ -94,7 +94,7 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 		// animation alternates between frames 11 and 12 each second. This stage never ends or
 		// destroys itself.
 		frame = (int) (Mathf.Floor(deltaTime * 32));
-		if ((frame > 11))
+		if (frame > 11)
 		{
 			frame = (frame / 32) % 2 + 11;
 		}

@@ -21,12 +21,12 @@ public class ThugRightAttackCairo: MonoBehaviour
 		float f = Time.timeSinceLevelLoad - startTime;
 		// Runs at 4 fps, half the left attack's rate, so reaching frame 7 takes 1.75 seconds.
 		frame = (int) (Mathf.Floor(f * 4));
-		if ((frame > 7))
+		if (frame > 7)
 		{
 			frame = 7;
 		}
 		frameRenderer.SetFrame(frame,3);
-		if ((frame == 7))
+		if (frame == 7)
 		{
 			Destroy(this);
 		}

@@ -21,13 +21,13 @@ public class ThugShurikenAttack: MonoBehaviour
 		float f = Time.timeSinceLevelLoad - startTime;
 		// The modulo 32 never triggers here, because the clamp at 12 ends the animation after 1.5
 		// seconds at 8 fps.
-		frame = (int) ((Mathf.Floor(f * 8)) % 32);
-		if ((frame > 12))
+		frame = (int) (Mathf.Floor(f * 8) % 32);
+		if (frame > 12)
 		{
 			frame = 12;
 		}
 		frameRenderer.SetFrame(frame,3);
-		if ((frame == 12))
+		if (frame == 12)
 		{
 			Destroy(this);
 		}

@@ -13,9 +13,9 @@ public class TitleScreenFlyIn: MonoBehaviour
 		
 		// Moves toward targetY by speed per second from either side. Min/Max stop it exactly on
 		// target, so it doesn't oscillate.
-		if ((Time.timeSinceLevelLoad >= delay))
+		if (Time.timeSinceLevelLoad >= delay)
 		{
-			if ((this.transform.position.y < targetY))
+			if (this.transform.position.y < targetY)
 			{
 				float f = Mathf.Min(targetY, this.transform.position.y + (Time.deltaTime * speed));
 				Vector3 position = this.transform.position;

@@ -18,7 +18,7 @@ public class TitleScreenManager: MonoBehaviour
 	{
 		// Scale makes the button size relative to a 1024-pixel-wide layout.
 		float scale = Screen.width / 1024.0f;
-		if ((Time.timeSinceLevelLoad >= delay))
+		if (Time.timeSinceLevelLoad >= delay)
 		{
 			Vector3 p = Camera.main.WorldToScreenPoint(drawRelativeTo.transform.position);
 			GUI.skin = continueSkin;
