@@ -35,14 +35,13 @@ public class GameManager : MonoBehaviour {
 	
 	// Keep track of what the player is doing
 	void Update () {
-		int gs = gameState;
-		if (gs == WALTZ_IN) {
+		if (gameState == WALTZ_IN) {
 			doWaltzIn ();
-		} else if (gs == FIGHTING) {
+		} else if (gameState == FIGHTING) {
 			doFighting ();
-		} else if (gs == KISSING) {
+		} else if (gameState == KISSING) {
 			doKissing ();
-		} else if (gs == GAMEOVER) {
+		} else if (gameState == GAMEOVER) {
 			doGameOver ();
 		}
 	}

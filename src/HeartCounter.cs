@@ -19,8 +19,7 @@ public class HeartCounter : MonoBehaviour {
 		// All digits are hidden first so leading zeros stay blank; only digits the score reaches
 		// are shown.
 		for (int i = 0; i < digits.Length; i ++) {
-			NumberDisplay d = digits[i];
-			d.HideDigit ();
+			digits[i].HideDigit ();
 		}
 		
 		digits[0].SetDigit(globalScore % 10);

@@ -66,26 +66,24 @@ public class Threat : MonoBehaviour {
 
 		if (state != newState) {
 			state = newState;
-			int s = state;
-			if (s == STATE_DOCILE) {
+			if (state == STATE_DOCILE) {
 				BackToDocile();
-			} else if (s == STATE_THREATENING) {
+			} else if (state == STATE_THREATENING) {
 				BeginThreatening();
-			} else if (s == STATE_ACTIVATED) {
+			} else if (state == STATE_ACTIVATED) {
 				Spring ();
-			} else if (s == STATE_DEFEATED) {
+			} else if (state == STATE_DEFEATED) {
 				BeginDefeat ();
 			}
 		}
 	
-		int o = state;
-		if (o == STATE_DOCILE) {
+		if (state == STATE_DOCILE) {
 			Docile();
-		} else if (o == STATE_THREATENING) {
+		} else if (state == STATE_THREATENING) {
 			Threaten();
-		} else if (o == STATE_ACTIVATED) {
+		} else if (state == STATE_ACTIVATED) {
 			Activate();
-		} else if (o == STATE_DEFEATED) {
+		} else if (state == STATE_DEFEATED) {
 			Defeat();
 		}
 	}

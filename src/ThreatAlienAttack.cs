@@ -37,12 +37,11 @@ public class ThreatAlienAttack : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int s = stage;
-		if (s == 0) {
+		if (stage == 0) {
 			RunUpToCouple ();
-		} else if (s == 1) {
+		} else if (stage == 1) {
 			DoAttack ();
-		} else if (s == 2) {
+		} else if (stage == 2) {
 			DoPose ();
 		}
 	}
@@ -52,15 +51,13 @@ public class ThreatAlienAttack : MonoBehaviour {
 		ramp += Time.deltaTime * 4;
 		// Run up to the couple, until we get close enough, then we attack.
 		
-		int horizontal;
-		
 		int righthand = (int)Mathf.Floor(ramp);
 		if (righthand > 3) { righthand = 3; }
 		coupleFrameRenderer.SetFrame(righthand + 4, 1);
 		
 		Vector3 p = alien.transform.position;	p.x += Time.deltaTime * 2;		alien.transform.position = p;
 		// The run cycle steps with the alien's x: each quarter unit moves one of 4 frames.
-		horizontal = (int)(Mathf.Floor ((alien.transform.position.x + 10.5f) * 4) % 4);
+		int horizontal = (int)(Mathf.Floor ((alien.transform.position.x + 10.5f) * 4) % 4);
 		alienFrameRenderer.SetFrame(horizontal, 1);
 		
 		// The attack starts once the alien is within one unit of the couple.

@@ -67,9 +67,8 @@ public class ThreatBox : Threat
 	}
 
 	public override void Activate() {
-		var y = 1.5f;
 		var t = transform.position;
-		t.y = y;
+		t.y = 1.5f;
 		transform.position = t;
 		
 		
@@ -102,8 +101,7 @@ public class ThreatBox : Threat
 	
 	public override void BeginDefeat() {
 		var t2 = transform.position;
-		var y = 1.5f;
-		t2.y = y;
+		t2.y = 1.5f;
 		transform.position = t2;
 		
 		
@@ -118,9 +116,8 @@ public class ThreatBox : Threat
 	}
 	
 	public override void Defeat() {
-		var y = 1.5f;
 		var t = transform.position;
-		t.y = y;
+		t.y = 1.5f;
 		transform.position = t;
 		
 		
@@ -132,8 +129,7 @@ public class ThreatBox : Threat
 			frameRenderer.SetFrame(0, 0);
 			ninjaFalling = false;
 			var t2 = transform.position;
-			var y2 = 3.5f;
-			t2.y = y2;
+			t2.y = 3.5f;
 			transform.position = t2;
 			// Resetting descent as well as the position keeps descendTowards from sliding the box
 			// back down.

@@ -64,9 +64,8 @@ public class ThreatNinja : Threat
 	}
 
 	public override void Activate() {
-		var y = 1.5f;
 		var t = transform.position;
-		t.y = y;
+		t.y = 1.5f;
 		transform.position = t;
 		
 		
@@ -99,8 +98,7 @@ public class ThreatNinja : Threat
 	
 	public override void BeginDefeat() {
 		var t2 = transform.position;
-		var y = 1.5f;
-		t2.y = y;
+		t2.y = 1.5f;
 		transform.position = t2;
 		
 		
@@ -115,9 +113,8 @@ public class ThreatNinja : Threat
 	}
 	
 	public override void Defeat() {
-		var y = 1.5f;
 		var t = transform.position;
-		t.y = y;
+		t.y = 1.5f;
 		transform.position = t;
 		
 		
@@ -129,8 +126,7 @@ public class ThreatNinja : Threat
 			frameRenderer.SetFrame(0, 0);
 			ninjaFalling = false;
 			var t2 = transform.position;
-			var y2 = 3.5f;
-			t2.y = y2;
+			t2.y = 3.5f;
 			transform.position = t2;
 			// descent must match the snapped y, or Docile would ease it back from 1.5.
 			descent = 3.5f;

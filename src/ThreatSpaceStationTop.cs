@@ -47,7 +47,6 @@ public class ThreatSpaceStationTop : Threat {
 	public override void Threaten (){
 		// rise steadily for a second
 		var duration = Time.timeSinceLevelLoad - this.ramp;
-		int frameIndex;
 		if (duration <= 1){
 			// Lowers over exactly one second.
 			this.position = 1.0f - duration;
@@ -56,7 +55,7 @@ public class ThreatSpaceStationTop : Threat {
 			this.transform.position = pos;
 		} else {
 			// animate zigzag lightning
-			frameIndex = (int) ((duration - 1) * 4);
+			int frameIndex = (int) ((duration - 1) * 4);
 			if (frameIndex > 5){
 				frameIndex = 5;
 			}

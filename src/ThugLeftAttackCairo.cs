@@ -21,9 +21,8 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		startTime = Time.timeSinceLevelLoad;
 		// The swarm starts 5 units left of the couple. At 2 units per second, it reaches them in
 		// about 2.5 seconds.
-		float x = couple.transform.position.x - 5;
 		Vector3 swarmPosition = swarm.transform.position;
-		swarmPosition.x = x;
+		swarmPosition.x = couple.transform.position.x - 5;
 		swarm.transform.position = swarmPosition;
 		audio.PlayOneShot(swarmNoise);
 	}
@@ -50,14 +49,12 @@ public class ThugLeftAttackCairo: MonoBehaviour
 	
 	public virtual void MoveSwarmTowardCouple()
 	{
-		int frame;
-		float newX = swarm.transform.position.x + (Time.deltaTime * 2);
 		Vector3 swarmPosition = swarm.transform.position;
-		swarmPosition.x = newX;
+		swarmPosition.x += Time.deltaTime * 2;
 		swarm.transform.position = swarmPosition;
 		// The frame advances 8 times per second. Bit 0 alternates the swarm between frames 3 and
 		// 4, while the couple's frame stops at 3 after half a second.
-		frame = (int) (Mathf.Floor((Time.timeSinceLevelLoad - startTime) * 8));
+		int frame = (int) Mathf.Floor((Time.timeSinceLevelLoad - startTime) * 8);
 		swarmFrameRenderer.SetFrame(((frame % 2) + 3),1);
 		if (frame > 3)
 		{
@@ -68,9 +65,8 @@ public class ThugLeftAttackCairo: MonoBehaviour
 		// overshoots.
 		if (swarm.transform.position.x > couple.transform.position.x)
 		{
-			float coupleX = couple.transform.position.x;
 			Vector3 snappedPosition = swarm.transform.position;
-			snappedPosition.x = coupleX;
+			snappedPosition.x = couple.transform.position.x;
 			swarm.transform.position = snappedPosition;
 			stage = 1;
 			startTime = Time.timeSinceLevelLoad;

@@ -17,9 +17,8 @@ public class ThugLeftAttackCalcutta: MonoBehaviour
 	
 	public virtual void Update()
 	{
-		int frame;
 		float f = Time.timeSinceLevelLoad - startTime;
-		frame = (int) (Mathf.Floor(f * 8));
+		int frame = (int) Mathf.Floor(f * 8);
 		// The frame is clamped to 7 at 8 fps, so this one-shot animation ends after 7/8 s. The
 		// component then removes itself, but the GameObject stays.
 		if (frame > 7)

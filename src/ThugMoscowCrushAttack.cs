@@ -50,9 +50,8 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	/// </summary>
 	public virtual void PauseThug()
 	{
-		int frame;
 		float deltaTime = Time.timeSinceLevelLoad - startTime;
-		frame = (int) (Mathf.Floor(deltaTime * 8));
+		int frame = (int) Mathf.Floor(deltaTime * 8);
 		if (frame > 3)
 		{
 			frame = 3;
@@ -70,9 +69,8 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	{
 		// Falls at 16 units per second. Once the thug is below y = 0.75, the thug and couple are
 		// removed and the crush animation starts.
-		float newY = thug.transform.position.y - (Time.deltaTime * 16);
 		Vector3 thugPosition = thug.transform.position;
-		thugPosition.y = newY;
+		thugPosition.y -= Time.deltaTime * 16;
 		thug.transform.position = thugPosition;
 		if (thug.transform.position.y < 0.75f)
 		{
@@ -88,12 +86,11 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	
 	public virtual void ThugCrush()
 	{
-		int frame;
 		float deltaTime = Time.timeSinceLevelLoad - startTime;
 		// Frames 0–11 run at 32 fps. After that, frame/32 changes once per second, so the
 		// animation alternates between frames 11 and 12 each second. This stage never ends or
 		// destroys itself.
-		frame = (int) (Mathf.Floor(deltaTime * 32));
+		int frame = (int) Mathf.Floor(deltaTime * 32);
 		if (frame > 11)
 		{
 			frame = (frame / 32) % 2 + 11;

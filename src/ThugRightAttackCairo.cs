@@ -17,10 +17,9 @@ public class ThugRightAttackCairo: MonoBehaviour
 	
 	public virtual void Update()
 	{
-		int frame;
 		float f = Time.timeSinceLevelLoad - startTime;
 		// Runs at 4 fps, half the left attack's rate, so reaching frame 7 takes 1.75 seconds.
-		frame = (int) (Mathf.Floor(f * 4));
+		int frame = (int) Mathf.Floor(f * 4);
 		if (frame > 7)
 		{
 			frame = 7;

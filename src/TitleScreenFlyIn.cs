@@ -17,17 +17,15 @@ public class TitleScreenFlyIn: MonoBehaviour
 		{
 			if (this.transform.position.y < targetY)
 			{
-				float f = Mathf.Min(targetY, this.transform.position.y + (Time.deltaTime * speed));
 				Vector3 position = this.transform.position;
-				position.y = f;
+				position.y = Mathf.Min(targetY, this.transform.position.y + (Time.deltaTime * speed));
 				this.transform.position = position;
 			}
 			else
 			{
-				float f2 = Mathf.Max(targetY, this.transform.position.y - (Time.deltaTime * speed));
-				Vector3 position2 = this.transform.position;
-				position2.y = f2;
-				this.transform.position = position2;
+				Vector3 position = this.transform.position;
+				position.y = Mathf.Max(targetY, this.transform.position.y - (Time.deltaTime * speed));
+				this.transform.position = position;
 			}
 		}
 		

@@ -23,9 +23,8 @@ public class TitleScreenManager: MonoBehaviour
 			Vector3 p = Camera.main.WorldToScreenPoint(drawRelativeTo.transform.position);
 			GUI.skin = continueSkin;
 			// Alpha ramps from 0 to 1 over the first second after the delay.
-			float f = Mathf.Min(1.0f, Time.timeSinceLevelLoad - delay);
 			Color c = GUI.color;
-			c.a = f;
+			c.a = Mathf.Min(1.0f, Time.timeSinceLevelLoad - delay);
 			GUI.color = c;
 			// Screen y is measured from the bottom, but GUI y is measured from the top, hence the
 			// flip.
