@@ -20,12 +20,12 @@ public class ThreatAlien : Threat {
 	
 	public override void Threaten() {
 		// Plays frames 0 to 6 at 8 per second, then alternates frames 6 and 7.
-		float whenThreatening = Mathf.Floor((Time.timeSinceLevelLoad - whenBeganThreatening) * 8);
-		if (whenThreatening > 6) {
-			whenThreatening = whenThreatening / 2 % 2 + 6;
+		float frame = Mathf.Floor((Time.timeSinceLevelLoad - whenBeganThreatening) * 8);
+		if (frame > 6) {
+			frame = frame / 2 % 2 + 6;
 		}
 		
-		frameRenderer.SetFrame((int)whenThreatening, 0);
+		frameRenderer.SetFrame((int)frame, 0);
 	}
 	
 	public override void Spring() {
@@ -39,22 +39,22 @@ public class ThreatAlien : Threat {
 	
 	public override void Activate() {
 		// Eight front-facing frames over two cycles, then an alternating pose on frames 5 and 6.
-		float beginActivation = Mathf.Floor((Time.timeSinceLevelLoad - ramp) * 8);
-		int facingFront = 1;
-		float sceneFrame = beginActivation % 8;
+		float elapsedFrames = Mathf.Floor((Time.timeSinceLevelLoad - ramp) * 8);
+		int column = 1;
+		float frame = elapsedFrames % 8;
 		
-		if (beginActivation > 15) {
-			sceneFrame = beginActivation / 2 % 2 + 5;
-			facingFront = 0;
+		if (elapsedFrames > 15) {
+			frame = elapsedFrames / 2 % 2 + 5;
+			column = 0;
 		}
 		
 		// Clearing the clip makes the sound play once.
-		if (beginActivation == 4 && attackSound != null) {
+		if (elapsedFrames == 4 && attackSound != null) {
 			audio.PlayOneShot(attackSound);
 			attackSound = null;
 		}
 		
-		frameRenderer.SetFrame((int)sceneFrame, facingFront);
+		frameRenderer.SetFrame((int)frame, column);
 	}
 	
 	public override void BeginDefeat() {
@@ -66,10 +66,10 @@ public class ThreatAlien : Threat {
 	}
 	
 	public override void Defeat() {
-		float disappear = Mathf.Floor((Time.timeSinceLevelLoad - ramp) * 8);
-		frameRenderer.SetFrame((int)disappear, 2);
+		float frame = Mathf.Floor((Time.timeSinceLevelLoad - ramp) * 8);
+		frameRenderer.SetFrame((int)frame, 2);
 		// After 8 frames the alien returns to docile and can threaten again.
-		if (disappear >= 7) {
+		if (frame >= 7) {
 			newState = STATE_DOCILE;
 		}
 	}

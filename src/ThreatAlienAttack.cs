@@ -51,14 +51,14 @@ public class ThreatAlienAttack : MonoBehaviour {
 		ramp += Time.deltaTime * 4;
 		// Run up to the couple, until we get close enough, then we attack.
 		
-		int righthand = (int)Mathf.Floor(ramp);
-		if (righthand > 3) { righthand = 3; }
-		coupleFrameRenderer.SetFrame(righthand + 4, 1);
+		int coupleFrame = (int)Mathf.Floor(ramp);
+		if (coupleFrame > 3) { coupleFrame = 3; }
+		coupleFrameRenderer.SetFrame(coupleFrame + 4, 1);
 		
 		Vector3 p = alien.transform.position;	p.x += Time.deltaTime * 2;		alien.transform.position = p;
 		// The run cycle steps with the alien's x: each quarter unit moves one of 4 frames.
-		int horizontal = (int)(Mathf.Floor ((alien.transform.position.x + 10.5f) * 4) % 4);
-		alienFrameRenderer.SetFrame(horizontal, 1);
+		int runFrame = (int)(Mathf.Floor ((alien.transform.position.x + 10.5f) * 4) % 4);
+		alienFrameRenderer.SetFrame(runFrame, 1);
 		
 		// The attack starts once the alien is within one unit of the couple.
 		if (alien.transform.position.x > couple.transform.position.x - 1.0f) {

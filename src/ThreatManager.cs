@@ -32,7 +32,7 @@ public class ThreatManager : MonoBehaviour {
 		var activeThreats = new List<Threat>();
 		
 		var anyActivated = false;
-		var activatedTrap = false;
+		var activeTrap = false;
 		foreach (Threat threat in threats) {
 			if (threat == null) {
 				continue;
@@ -46,7 +46,7 @@ public class ThreatManager : MonoBehaviour {
 				availableThreats.Add(threat);
 			} else if (threatState == Threat.STATE_THREATENING) {
 				activeThreats.Add(threat);
-				if (threat.GetType() == typeof(ThreatPitTrap)) activatedTrap = true;
+				if (threat.GetType() == typeof(ThreatPitTrap)) activeTrap = true;
 			} else if (threatState == Threat.STATE_ACTIVATED) {
 				anyActivated = true;
 			}
@@ -67,7 +67,7 @@ public class ThreatManager : MonoBehaviour {
 		var chosenThreat = availableThreats[Random.Range(0, availableThreats.Count)];
 		if (!chosenThreat.isAvailableAsThreat()) return;
 		if (chosenThreat.GetType() == typeof(ThreatPitTrap)) {
-			if (activatedTrap) return;
+			if (activeTrap) return;
 		}
 		
 		// Pit traps are never emitted at difficulty 1.

@@ -68,11 +68,11 @@ public class ThreatOdawaraNaginataAttack : MonoBehaviour {
 		this.ramp += (Time.deltaTime * 4);
 		// Couple frame steps four times a second and stops at 3, which it reaches after one
 		// second.
-		int x = (int) Mathf.Floor(ramp);
-		if (x > 3){
-			x = 3;
+		int coupleFrame = (int) Mathf.Floor(ramp);
+		if (coupleFrame > 3){
+			coupleFrame = 3;
 		}
-		this.coupleFrameRenderer.SetFrame(x, 3);
+		this.coupleFrameRenderer.SetFrame(coupleFrame, 3);
 		
 		Vector3 ninjaPosition = this.ninja.transform.position;
 		ninjaPosition.x -= Time.deltaTime * 2;
@@ -80,9 +80,9 @@ public class ThreatOdawaraNaginataAttack : MonoBehaviour {
 		
 		// Six frames per world unit, so the run cycle follows distance moved. At x = 1.0, (11.5 *
 		// 6) = 69, and 69 % 6 = 3.
-		int minimapFrameIndex = (int) (Mathf.Floor((this.ninja.transform.position.x + 10.5f) * 6) % 6);
+		int runFrame = (int) (Mathf.Floor((this.ninja.transform.position.x + 10.5f) * 6) % 6);
 		
-		this.ninjaFrameRenderer.SetFrame(minimapFrameIndex, 1);
+		this.ninjaFrameRenderer.SetFrame(runFrame, 1);
 		
 		
 		

@@ -49,20 +49,20 @@ public class ThreatOdawaraThugRight : Threat {
 		// attack!
 		float frameNum = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 8);
 		int loopIndex = 1;
-		float x = frameNum % 8;
+		float frame = frameNum % 8;
 		// Frame 0 plays once. Frames 1 to 15 cycle 1, 2, 3, then from tick 16 it alternates 6 and
 		// 7 on loop 0.
 		if (frameNum == 0){
-			x = frameNum;
+			frame = frameNum;
 			loopIndex = 1;
 		} else if (frameNum < 16){
-			x = (frameNum % 3) + 1;
+			frame = (frameNum % 3) + 1;
 			loopIndex = 1;
 		} else {
-			x = ((frameNum / 4) % 2) + 6;
+			frame = ((frameNum / 4) % 2) + 6;
 			loopIndex = 0;
 		}
-		this.frameRenderer.SetFrame((int) x, loopIndex);
+		this.frameRenderer.SetFrame((int) frame, loopIndex);
 	}
 	
 	

@@ -73,20 +73,20 @@ public class ThreatPitTrap : Threat {
 		duration *= 0.5f;
 
 		// open
-		var x = (int) (Mathf.Floor(duration * 32) + 3);
+		var frame = (int) (Mathf.Floor(duration * 32) + 3);
 		
-		if (x == 8 && this.splatSound != null)
+		if (frame == 8 && this.splatSound != null)
 		{
 			this.audio.PlayOneShot(this.splatSound);
 			this.splatSound = null;
 		}
 		
 		// Holds on the fully open frame 15.
-		if (x > 15){
-			x = 15;
+		if (frame > 15){
+			frame = 15;
 		}
 		
-		this.frameRenderer.SetFrame(x, 1);
+		this.frameRenderer.SetFrame(frame, 1);
 	}
 	
 	

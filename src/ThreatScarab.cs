@@ -49,14 +49,14 @@ public class ThreatScarab : Threat {
 			// descend to show ninja falling down pit
 			this.descendTowards(1.5f);
 			var duration = (Time.timeSinceLevelLoad - this.ramp) * 0.5f;
-			// 16 frames per second from frame 1. After about 0.375 s, x passes 6 and the animation
-			// ends.
-			var x = (int) (Mathf.Floor(duration * 32) + 1);
-			if (x > 6){
+			// 16 frames per second from frame 1. After about 0.375 s, the frame passes 6 and the
+			// animation ends.
+			var frame = (int) (Mathf.Floor(duration * 32) + 1);
+			if (frame > 6){
 				this.frameRenderer.SetFrame(0, 0);
 				this.ninjaFalling = false;
 			} else {
-				this.frameRenderer.SetFrame(x, 1);
+				this.frameRenderer.SetFrame(frame, 1);
 			}
 		} else {
 			this.descendTowards(3.5f);
@@ -87,18 +87,19 @@ public class ThreatScarab : Threat {
 		pos.y = 1.5f;
 		this.transform.position = pos;
 		var duration = Time.timeSinceLevelLoad - this.ramp;
-		var x = (int) Mathf.Floor(duration * 8);
-		// Clip is cleared after one play because x stays at 3 for about an eighth of a second.
-		if (x == 3 && this.squishSound != null)
+		var frame = (int) Mathf.Floor(duration * 8);
+		// Clip is cleared after one play because the frame stays at 3 for about an eighth of a
+		// second.
+		if (frame == 3 && this.squishSound != null)
 		{
 			this.audio.PlayOneShot(this.squishSound);
 			this.squishSound = null;
 		}
 
-		if (x > 7){
-			x = 7;
+		if (frame > 7){
+			frame = 7;
 		}
-		this.frameRenderer.SetFrame(x, 1);
+		this.frameRenderer.SetFrame(frame, 1);
 	}
 	
 	
@@ -145,8 +146,8 @@ public class ThreatScarab : Threat {
 		var duration = Time.timeSinceLevelLoad - this.ramp;
 		// Sixteen frames per second from 1. Past 7 (about 0.44 s) it resets to rest height and
 		// goes docile.
-		var x = (int) Mathf.Floor(duration * 16) + 1;
-		if (x > 7){
+		var frame = (int) Mathf.Floor(duration * 16) + 1;
+		if (frame > 7){
 			this.frameRenderer.SetFrame(0, 0);
 			this.ninjaFalling = false;
 			pos = this.transform.position;
@@ -157,7 +158,7 @@ public class ThreatScarab : Threat {
 			this.descent = 3.5f;
 			this.newState = Threat.STATE_DOCILE;
 		} else {
-			this.frameRenderer.SetFrame(x, 0);
+			this.frameRenderer.SetFrame(frame, 0);
 		}
 	}
 

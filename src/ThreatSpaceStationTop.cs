@@ -136,11 +136,11 @@ public class ThreatSpaceStationTop : Threat {
 	
 	public override void Defeat (){
 		var duration = Time.timeSinceLevelLoad - this.ramp;
-		var x = (int) Mathf.Floor(duration * 8);
+		var frame = (int) Mathf.Floor(duration * 8);
 		
-		if (x < 5){
+		if (frame < 5){
 			// Frames 3 to 7 at eight per second, then it rises until it is fully raised.
-			this.frameRenderer.SetFrame(3 + x, 1);
+			this.frameRenderer.SetFrame(3 + frame, 1);
 		} else {
 			// drop
 			this.frameRenderer.SetFrame(7, 0);

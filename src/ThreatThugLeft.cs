@@ -50,11 +50,11 @@ public class ThreatThugLeft : Threat {
 		// attack!
 		var frameNum = Mathf.Floor((Time.timeSinceLevelLoad - this.ramp) * 8);
 		var loopIndex = 1;
-		var x = frameNum % 8;
+		var frame = frameNum % 8;
 		// The first sixteen ticks play the two-row attack, frameNum % 8 on loop 1. After that it
 		// loops idle frames on loop 0.
 		if (frameNum > 15){
-			x = ((frameNum / 2) % 2) + 5;
+			frame = ((frameNum / 2) % 2) + 5;
 			loopIndex = 0;
 		}
 		
@@ -72,7 +72,7 @@ public class ThreatThugLeft : Threat {
 			this.knifeSound2 = null;
 		}
 		
-		this.frameRenderer.SetFrame((int) x, loopIndex);
+		this.frameRenderer.SetFrame((int) frame, loopIndex);
 	}
 	
 	

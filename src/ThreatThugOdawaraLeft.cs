@@ -52,10 +52,10 @@ public class ThreatThugOdawaraLeft : Threat {
 		
 		// Ticks 0 to 10 play directly, then frames alternate 11 and 12. All of it is drawn on loop
 		// 2.
-		var x = frameNum % 16;
+		var frame = frameNum % 16;
 		
         if (frameNum > 10){
-			x = ((frameNum / 2) % 2) + 11;
+			frame = ((frameNum / 2) % 2) + 11;
 		}
 		
 		// Sounds play at ticks 2 and 8 (0.25 s and 1 s). Each clip is cleared after one play.
@@ -71,7 +71,7 @@ public class ThreatThugOdawaraLeft : Threat {
 			this.knifeSound2 = null;
 		}
 		
-		this.frameRenderer.SetFrame((int) x, 2);
+		this.frameRenderer.SetFrame((int) frame, 2);
 	}
 	
 	

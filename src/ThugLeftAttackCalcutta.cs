@@ -17,8 +17,8 @@ public class ThugLeftAttackCalcutta: MonoBehaviour
 	
 	public virtual void Update()
 	{
-		float f = Time.timeSinceLevelLoad - startTime;
-		int frame = (int) Mathf.Floor(f * 8);
+		float elapsed = Time.timeSinceLevelLoad - startTime;
+		int frame = (int) Mathf.Floor(elapsed * 8);
 		// The frame is clamped to 7 at 8 fps, so this one-shot animation ends after 7/8 s. The
 		// component then removes itself, but the GameObject stays.
 		if (frame > 7)

@@ -50,14 +50,14 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	/// </summary>
 	public virtual void PauseThug()
 	{
-		float deltaTime = Time.timeSinceLevelLoad - startTime;
-		int frame = (int) Mathf.Floor(deltaTime * 8);
+		float elapsed = Time.timeSinceLevelLoad - startTime;
+		int frame = (int) Mathf.Floor(elapsed * 8);
 		if (frame > 3)
 		{
 			frame = 3;
 		}
 		coupleFrameRenderer.SetFrame((frame + 4),1);
-		if (deltaTime > 2)
+		if (elapsed > 2)
 		{
 			startTime = Time.timeSinceLevelLoad;
 			stage = 1;
@@ -86,11 +86,11 @@ public class ThugMoscowCrushAttack: MonoBehaviour
 	
 	public virtual void ThugCrush()
 	{
-		float deltaTime = Time.timeSinceLevelLoad - startTime;
+		float elapsed = Time.timeSinceLevelLoad - startTime;
 		// Frames 0–11 run at 32 fps. After that, frame/32 changes once per second, so the
 		// animation alternates between frames 11 and 12 each second. This stage never ends or
 		// destroys itself.
-		int frame = (int) Mathf.Floor(deltaTime * 32);
+		int frame = (int) Mathf.Floor(elapsed * 32);
 		if (frame > 11)
 		{
 			frame = (frame / 32) % 2 + 11;

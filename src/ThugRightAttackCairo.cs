@@ -17,9 +17,9 @@ public class ThugRightAttackCairo: MonoBehaviour
 	
 	public virtual void Update()
 	{
-		float f = Time.timeSinceLevelLoad - startTime;
+		float elapsed = Time.timeSinceLevelLoad - startTime;
 		// Runs at 4 fps, half the left attack's rate, so reaching frame 7 takes 1.75 seconds.
-		int frame = (int) Mathf.Floor(f * 4);
+		int frame = (int) Mathf.Floor(elapsed * 4);
 		if (frame > 7)
 		{
 			frame = 7;

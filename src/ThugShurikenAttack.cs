@@ -17,10 +17,10 @@ public class ThugShurikenAttack: MonoBehaviour
 	
 	public virtual void Update()
 	{
-		float f = Time.timeSinceLevelLoad - startTime;
+		float elapsed = Time.timeSinceLevelLoad - startTime;
 		// The modulo 32 never triggers here, because the clamp at 12 ends the animation after 1.5
 		// seconds at 8 fps.
-		int frame = (int) (Mathf.Floor(f * 8) % 32);
+		int frame = (int) (Mathf.Floor(elapsed * 8) % 32);
 		if (frame > 12)
 		{
 			frame = 12;
