@@ -101,8 +101,7 @@ public class ThreatOdawaraNaginataAttack : MonoBehaviour {
 	public virtual void DoAttack (){
 		this.ramp += (Time.deltaTime * 8);
 		int attackFrame = (int) Mathf.Floor(ramp);
-		if (attackFrame < 12){
-		} else {
+		if (attackFrame >= 12){
 			// After twelve frames the attack alternates between 12 and 13, switching every four
 			// ticks. At ramp 16, 16/4 = 4, 4 % 2 = 0, so the frame is 12.
 			attackFrame = ((attackFrame / 4) % 2) + 12;
