@@ -51,7 +51,7 @@ namespace Example {
 		static string Status() {
 			StringBuilder s = new StringBuilder($"t={Time.timeSinceLevelLoad:0.##} {Engine.loadedLevel}");
 			if (Engine.loadedLevel == "PlayScene") {
-				s.Append($" backdrop={Scenes.Backdrops[BackdropManager.backdrop % 5]} difficulty={ThreatManager.difficulty}");
+				s.Append($" backdrop={Scenes.Backdrops[BackdropManager.backdrop % Scenes.Backdrops.Length]} difficulty={ThreatManager.difficulty}");
 				if (GameObject.Find("Tango") == null) { s.Append(" couple=gone"); }
 			}
 			foreach (GameObject o in Engine.gameObjects) {

@@ -63,7 +63,7 @@ namespace Example {
 
 		static void PlayScene() {
 			MainCamera();
-			Script<ScrollingPicture>(Sprite("Backdrop" + Backdrops[BackdropManager.backdrop % 5], At(0, 1))).flowSpeed = 0.5f;
+			Script<ScrollingPicture>(Sprite("Backdrop" + Backdrops[BackdropManager.backdrop % Backdrops.Length], At(0, 1))).flowSpeed = 0.5f;
 			Script<StartMusicSooner>(new GameObject("Music"));
 
 			GameObject tango = Sprite("Tango", At(-3, 0));
@@ -96,8 +96,8 @@ namespace Example {
 			Enemy<ThreatOdawaraThugRight>(threats, 2.5f, 0);
 			Enemy<ThreatAlien>(threats, -2.5f, 0);
 			Enemy<ThreatTank>(threats, 3.5f, 0).tankBlast = Sprite("TankBlast", At(0, -1000));
-			Material[] pits = new Material[5];
-			for (int b = 0; b < 5; b ++) {
+			Material[] pits = new Material[Backdrops.Length];
+			for (int b = 0; b < Backdrops.Length; b ++) {
 				pits[b] = new Material { name = "Pit" + Backdrops[b], mainTexture = Blank("Pit" + Backdrops[b]) };
 			}
 			for (int tile = -2; tile <= 2; tile ++) {

@@ -54,7 +54,7 @@ namespace Game.Tests {
 			Play.Load("PlayScene");
 			string[] moscow = { "ThreatThugLeft", "ThreatMoscowRight", "ThreatMoscowTop" };
 			int seen = 0;
-			for (int frame = 0; frame < 60 * 30; frame ++) {
+			for (int frame = 0; frame < 60 * Engine.FramesPerSecond; frame ++) {
 				Engine.Frame();
 				Threat[] threatening = Play.All<Threat>().Where(t => t.state == Threat.STATE_THREATENING).ToArray();
 				Assert.True(threatening.Length <= 1);
