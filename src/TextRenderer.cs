@@ -162,8 +162,7 @@ public class TextRenderer : MonoBehaviour {
 		
 		Mesh mesh = GetComponent<MeshFilter>().mesh;
 		
-		int i;
-		for (i = 0; i < text.Length; i ++) {
+		for (int i = 0; i < text.Length; i ++) {
 			int glyph = text[i];
 			
 			Debug.Log (glyph);
